@@ -331,7 +331,7 @@ namespace ShortcutKeys
 
 			// Every entry in this group has an empty second group, which MenuShortcutClick checks
 			// before toggling.
-			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Left Control", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey, Keys.RControlKey }, new Keys[0], new Keys[0]));
+			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Left Control", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey }, new Keys[0], new Keys[0]));
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Right Control", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.RControlKey }, new Keys[0], new Keys[0]));
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Left Alt", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LMenu }, new Keys[0], new Keys[0]));
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Right Alt", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.RMenu }, new Keys[0], new Keys[0]));
