@@ -153,9 +153,9 @@ namespace ShortcutKeys
         {
             // A repeated key-down of a held key lands on its own slot, so autorepeat never fills a
             // second slot. Once all three slots hold other keys, a fourth key is not tracked.
-            if ((tmpKey1 > 0) && (tmpKey1 != currObjKeyInfo.key))
+            if (((tmpKey1 > 0) && (tmpKey1 != currObjKeyInfo.key)) || (tmpKey2 == currObjKeyInfo.key) || (tmpKey3 == currObjKeyInfo.key))
             {
-                if ((tmpKey2 > 0) && (tmpKey2 != currObjKeyInfo.key))
+                if (((tmpKey2 > 0) && (tmpKey2 != currObjKeyInfo.key)) || (tmpKey3 == currObjKeyInfo.key))
                 {
                     if ((tmpKey3 > 0) && (tmpKey3 != currObjKeyInfo.key))
                     {
@@ -235,13 +235,14 @@ namespace ShortcutKeys
                 }
                 else
                 {
-                    // try swapping keys
-                    if (TestKey2(cmd1))
+                    // try swapping keys: the first group may be held in slot two or three when the
+                    // other groups are held too
+                    if (TestKey2(cmd1) && TestKeyHeld(cmd2) && TestKeyHeld(cmd3))
                     {
                         return (true);
                     }
 
-                    if (TestKey3(cmd1))
+                    if (TestKey3(cmd1) && TestKeyHeld(cmd2) && TestKeyHeld(cmd3))
                     {
                         return (true);
                     }
@@ -287,6 +288,11 @@ namespace ShortcutKeys
                 }
             }
             return (false);
+        }
+
+        private bool TestKeyHeld(Keys[] orKeys)
+        {
+            return (orKeys.Count() == 0 || TestKey1(orKeys) || TestKey2(orKeys) || TestKey3(orKeys));
         }
     }
 

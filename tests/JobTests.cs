@@ -70,6 +70,18 @@ namespace ShortcutKeys.Tests
             Assert.False(Up(Keys.C));
             Assert.False(Up(Keys.RControlKey));
             Assert.False(Press(Keys.X));
+
+            // Ctrl let go while C repeats: C still frees its one slot when it is let go.
+            Assert.False(Down(Keys.RControlKey));
+            Assert.True(Down(Keys.C));
+            Assert.False(Up(Keys.RControlKey));
+            Assert.False(Down(Keys.C));
+            Assert.False(Up(Keys.C));
+            Assert.False(Press(Keys.RControlKey, Keys.V));
+
+            // Shift held first puts Ctrl in the second slot: only C completes the shortcut there.
+            Assert.False(Press(Keys.LShiftKey, Keys.LControlKey, Keys.X));
+            Assert.True(Press(Keys.LShiftKey, Keys.LControlKey, Keys.C));
         }
 
         [Fact]
