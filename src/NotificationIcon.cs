@@ -105,12 +105,13 @@ namespace ShortcutKeys
 		{
 			// Only IOException is caught. A missing file or a file cut short ends the load with no
 			// blocks restored.
+			Stream myStream = null;
 			try
 			{
 				List<bool> mySaveData = new List<bool>();
 				// FileNotFoundException is an IOException, so a first run with no data.bin falls
 				// through to the empty catch and starts with nothing blocked.
-				Stream myStream = File.Open(@"data.bin", FileMode.Open);
+				myStream = File.Open(@"data.bin", FileMode.Open);
 				BinaryReader breader = new BinaryReader(myStream);
 				// A file shorter than its count raises EndOfStreamException, also an IOException.
 				// All flags are read before any is applied, so a short file changes no item.
@@ -151,6 +152,14 @@ namespace ShortcutKeys
 			{
 
 			}
+			finally
+			{
+				// A file cut short is closed here too, so the save on Exit can overwrite it.
+				if (myStream != null)
+				{
+					myStream.Close();
+				}
+			}
 		}
 
 		/// <summary>
@@ -179,7 +188,7 @@ namespace ShortcutKeys
                                  };
 
 			// Each CommandMenuItem takes a label, a click handler, an initial off state, then
-			// three key groups. The handler toggles an entry only when its second group is
+			// three key groups. The handler toggles an entry only when its first group is
 			// non-empty.
 			allMenuItems[2].MenuItems.Add(new CommandMenuItem("CTRL+C (Copy)", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey, Keys.RControlKey }, new Keys[] { Keys.C }, new Keys[0]));
 			allMenuItems[2].MenuItems.Add(new CommandMenuItem("CTRL+X (Cut)", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey, Keys.RControlKey }, new Keys[] { Keys.X }, new Keys[0]));
@@ -329,8 +338,8 @@ namespace ShortcutKeys
 			allMenuItems[11].MenuItems.Add(new CommandMenuItem("CTRL+R (Update current Web page)", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey, Keys.RControlKey }, new Keys[] { Keys.R }, new Keys[0]));
 			allMenuItems[11].MenuItems.Add(new CommandMenuItem("CTRL+W (Close current window)", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey, Keys.RControlKey }, new Keys[] { Keys.W }, new Keys[0]));
 
-			// Every entry in this group has an empty second group, which MenuShortcutClick checks
-			// before toggling.
+			// Every entry in this group has an empty second group and one key in its first group,
+			// which MenuShortcutClick checks before toggling.
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Left Control", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey }, new Keys[0], new Keys[0]));
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Right Control", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.RControlKey }, new Keys[0], new Keys[0]));
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Left Alt", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LMenu }, new Keys[0], new Keys[0]));
@@ -437,7 +446,7 @@ namespace ShortcutKeys
 		{
 			// Every sub-item is wired to this handler, so the sender is always a CommandMenuItem.
 			CommandMenuItem sendObj = (CommandMenuItem)sender;
-			// A toggle only happens when the second key group is non-empty. Entries without one
+			// A toggle only happens when the first key group is non-empty. Entries without one
 			// fall through to the message below.
 			Keys[] keyCommand = sendObj.GetKeyCommand(1);
 			if (keyCommand.Length > 0)
@@ -447,7 +456,12 @@ namespace ShortcutKeys
 				if (!sendObj.GetCommand())
 				{
 					sendObj.SetCommand(true);
-					kbdhand.AddMenuItem(sendObj);
+					// While all presets are off the hook list stays empty; the toggle adds the
+					// entry when they are turned back on.
+					if (globalPresetToggle)
+					{
+						kbdhand.AddMenuItem(sendObj);
+					}
 				}
 				else if (sendObj.GetCommand())
 				{
