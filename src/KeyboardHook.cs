@@ -91,11 +91,6 @@ namespace ShortcutKeys
         /// </summary>
         private IntPtr GlobalKeyboardCallback(int nCode, IntPtr wp, IntPtr lp)
         {
-            const int WM_KEYDOWN = 0x0100;
-            const int WM_KEYUP = 0x0101;
-            const int WM_SYSKEYUP = 0x0105;
-            const int WM_SYSKEYDOWN = 0x0104;
-
             // A negative nCode means the event must be passed on without processing.
             if (nCode >= 0)
             {
