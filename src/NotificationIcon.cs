@@ -338,8 +338,8 @@ namespace ShortcutKeys
 			allMenuItems[11].MenuItems.Add(new CommandMenuItem("CTRL+R (Update current Web page)", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey, Keys.RControlKey }, new Keys[] { Keys.R }, new Keys[0]));
 			allMenuItems[11].MenuItems.Add(new CommandMenuItem("CTRL+W (Close current window)", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey, Keys.RControlKey }, new Keys[] { Keys.W }, new Keys[0]));
 
-			// Every entry in this group has an empty second group and one key in its first group,
-			// which MenuShortcutClick checks before toggling.
+			// Every entry in this group has one key in its first group, which MenuShortcutClick
+			// checks is non-empty before toggling, and an empty second group.
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Left Control", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LControlKey }, new Keys[0], new Keys[0]));
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Right Control", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.RControlKey }, new Keys[0], new Keys[0]));
 			allMenuItems[12].MenuItems.Add(new CommandMenuItem("Left Alt", new EventHandler(MenuShortcutClick), false, new Keys[] { Keys.LMenu }, new Keys[0], new Keys[0]));
